@@ -1851,7 +1851,7 @@ public class PetClass : MonoBehaviour
 
     public void PetRevive()
     {
-        dead = true;
+        dead = false;
     }
 
     public void CreateNewPet(int _newpet)

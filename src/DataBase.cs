@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// The shop's hold on the items: the database and the inventory on this object, saved under the
+/// keys Game_Manager.LoadItems reads.
+/// </summary>
+public class DataBase : MonoBehaviour {
+	public static DataBase Instance;
+	public ItemsDatabase itemsDatabase;
+	public ItemsInventory itemsInventory;
+
+	void Awake () {
+		Instance = this;
+		if (itemsDatabase == null) itemsDatabase = GetComponent<ItemsDatabase>();
+		if (itemsInventory == null) itemsInventory = GetComponent<ItemsInventory>();
+	}
+
+	public void AddItem (int _id, int _count) {
+		itemsInventory.ItemID(_id).itemCount += _count;
+	}
+
+	public void LoadItem (int _id, int _count, float _cd) {
+		itemsInventory.LoadItem(_id, _count, _cd, 0);
+	}
+
+	public void SaveItem (Item save_item) {
+		PlayerPrefs.SetInt("itemID_" + save_item.itemID, save_item.itemCount);
+		PlayerPrefs.SetFloat("cd_itemID_" + save_item.itemID, save_item._itemColdDown);
+		PlayerPrefs.SetInt("active_itemID_" + save_item.itemID, save_item.itemActive);
+	}
+
+	public void SaveItems () {
+		foreach (Item item in itemsInventory.items) {
+			SaveItem(item);
+		}
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Forest_UI_ShopButton : MonoBehaviour {
+    public ShopLot lot;
+}

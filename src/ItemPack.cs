@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ItemPack
+{
+	public int itemID;
+	public int count;
+}

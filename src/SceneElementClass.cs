@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class SceneElementClass : MonoBehaviour {
+	public bool tachible = true;
+}

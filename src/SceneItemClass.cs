@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SceneItemClass : MonoBehaviour
+{
+    public Item item;
+    public SceneItem sceneitem;
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// The shop's menus and atlases, and the collection whose sewing set is offered.
+/// </summary>
+public class Shop_UI_Manager : MonoBehaviour {
+	public static Shop_UI_Manager Instance;
+
+	public UIAtlas iconsAtlas;
+	public UIAtlas iconsCollectionAtlas;
+	public UIAtlas interfaceAtlas;
+	public GameObject cr_BuySewingSet;
+	public Collection buy_set_col;
+
+	void Awake () {
+		Instance = this;
+	}
+
+	public void Close_BuySewingSet () {
+		cr_BuySewingSet.SetActive(false);
+	}
+}
