@@ -44,7 +44,7 @@ public class AndroidInAppPurchaseManager : SA.Common.Pattern.Singleton<AndroidIn
     static AndroidInventory inventory = new AndroidInventory();
     static readonly HashSet<string> paid = new HashSet<string>();
 
-    /// <summary>The answer to a purchase that is not paid; -1002 by default.</summary>
+    /// <summary>The answer to a purchase that is not paid, or a consume of a product not owned; -1002 by default.</summary>
     public static int failResponse = -1002;
 
     readonly List<string> products = new List<string>();
@@ -62,13 +62,18 @@ public class AndroidInAppPurchaseManager : SA.Common.Pattern.Singleton<AndroidIn
 
     internal static void ResetStandIn()
     {
+        DropListeners();
+        inventory = new AndroidInventory();
+        paid.Clear();
+        failResponse = -1002;
+    }
+
+    internal static void DropListeners()
+    {
         ActionProductPurchased = null;
         ActionProductConsumed = null;
         ActionBillingSetupFinished = null;
         ActionRetrieveProducsFinished = null;
-        inventory = new AndroidInventory();
-        paid.Clear();
-        failResponse = -1002;
     }
 
     public void AddProduct(string sku) { products.Add(sku); }
@@ -93,7 +98,7 @@ public class AndroidInAppPurchaseManager : SA.Common.Pattern.Singleton<AndroidIn
     public void Consume(string sku)
     {
         bool owned = inventory.owned.Remove(sku);
-        Answer(() => ActionProductConsumed, owned ? 0 : 8, sku);
+        Answer(() => ActionProductConsumed, owned ? 0 : failResponse, sku);
     }
 
     void Answer(Func<Action<BillingResult>> handler, int response, string sku)

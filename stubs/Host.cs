@@ -48,6 +48,14 @@ namespace UnityEngine
             AndroidMessage.shown.Clear();
         }
 
+        /// <summary>The app started again on the same device: the scene's objects and the billing
+        /// plug-in's listeners are gone; PlayerPrefs and the store's owned products are kept.</summary>
+        public static void Restart()
+        {
+            Scene.Clear();
+            AndroidInAppPurchaseManager.DropListeners();
+        }
+
         /// <summary>A GameObject kept out of the scene: no Awake, Start or Update until cloned.</summary>
         public static GameObject Prefab(string name)
         {
