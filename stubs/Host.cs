@@ -89,5 +89,12 @@ namespace UnityEngine
             Scene.Broadcast("OnApplicationQuit");
             PlayerPrefs.Save();
         }
+
+        /// <summary>The app quits and starts again: Quit, then an empty scene; PlayerPrefs are kept.</summary>
+        public static void Restart()
+        {
+            Quit();
+            Scene.Clear();
+        }
     }
 }
