@@ -97,12 +97,5 @@ namespace UnityEngine
             Scene.Broadcast("OnApplicationQuit");
             PlayerPrefs.Save();
         }
-
-        /// <summary>The app quits and starts again: Quit, then an empty scene; PlayerPrefs are kept.</summary>
-        public static void Restart()
-        {
-            Quit();
-            Scene.Clear();
-        }
     }
 }

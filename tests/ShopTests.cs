@@ -5,8 +5,8 @@ using Xunit;
 /// <summary>The shop's collection card and its sewing-set dialog.</summary>
 public class ShopTests : SceneTest
 {
-    const int A = 1010, B = 1013;
-    const string Held = "1002 1003 1004 1005 1010";
+    const int A = 1450, B = 1453;
+    const string Held = "1002 1003 1004 1005 1450";
     DataBase db;
     CollectionLibrary library;
     Collection col;
@@ -28,17 +28,14 @@ public class ShopTests : SceneTest
     }
 
     // The shop: the database holding the ids in held (repeated ids count up), collection 1 of
-    // items 1002-1005 with pre-requisites 3 x A, 2 x B (stackable sewing materials unless
-    // stack is false: the table's items are all infinity) and one of each extra, reward 1142,
+    // items 1002-1005 with pre-requisites 3 x A, 2 x B (stackable) and one of each extra, reward 1142,
     // the sewing-set dialog (closed, its slots hidden) and the card of collection 1, opened once.
-    void Shop(int coins, string held = Held, bool stack = true, params int[] extraPre)
+    void Shop(int coins, string held = Held, params int[] extraPre)
     {
         GameObject data = new GameObject("DataBase");
         data.AddComponent<ItemsDatabase>();
         data.AddComponent<ItemsInventory>();
         db = data.AddComponent<DataBase>();
-        db.itemsDatabase.ItemID(A).itemInfinity = !stack;
-        db.itemsDatabase.ItemID(B).itemInfinity = !stack;
         foreach (string s in held.Split(' '))
         {
             int id = int.Parse(s);
@@ -94,7 +91,7 @@ public class ShopTests : SceneTest
         Assert.True(card.item_01_get.activeSelf && card.item_04_get.activeSelf);
         Assert.Equal("3", card.pre_item_01_count.text);
         Assert.Equal("2", card.pre_item_02_count.text);
-        Assert.Equal("icon_1013", card.pre_item_02_icon.spriteName);
+        Assert.Equal("icon_1453", card.pre_item_02_icon.spriteName);
         Assert.False(card.pre_item_01_get.activeSelf || card.pre_item_02_get.activeSelf || card.pre_item_03.activeSelf);
         Assert.True(card.btn_buy.activeSelf);
         Assert.False(card.btn_charge.activeSelf || card.bar_charge.activeSelf || card.btn_take.activeSelf || card.item_rewarg_get.activeSelf);
@@ -103,7 +100,7 @@ public class ShopTests : SceneTest
     [Fact]
     public void CardChargesToFinishAndTakeGrantsTheReward()
     {
-        Shop(0, Held + " 1010 1010 1013 1013");
+        Shop(0, Held + " 1450 1450 1453 1453");
         Frames(1);
         Assert.True(card.btn_charge.activeSelf);
         card.Action();
@@ -133,11 +130,11 @@ public class ShopTests : SceneTest
         card.Action();
         Assert.True(shop.cr_BuySewingSet.activeSelf);
         Assert.Same(col, shop.buy_set_col);
-        Assert.Equal("Do you want to buy a Glasses white, Miner?", Text(dialog.label));
+        Assert.Equal("Do you want to buy a Pearl, Fire orb?", Text(dialog.label));
         Assert.Equal("40", Text(dialog.price));
-        Assert.Equal("icon_1010", dialog.icon_01.GetComponent<UISprite>().spriteName);
+        Assert.Equal("icon_1450", dialog.icon_01.GetComponent<UISprite>().spriteName);
         Assert.Equal("2", Text(dialog.icon_01_label));
-        Assert.Equal("icon_1013", dialog.icon_02.GetComponent<UISprite>().spriteName);
+        Assert.Equal("icon_1453", dialog.icon_02.GetComponent<UISprite>().spriteName);
         Assert.Equal("2", Text(dialog.icon_02_label));
         Assert.True(dialog.icon_01.activeSelf && dialog.icon_02.activeSelf && dialog.btn_ok.activeSelf && dialog.btn_no.activeSelf);
         Assert.False(dialog.icon_03.activeSelf || dialog.icon_04.activeSelf || dialog.btn_back.activeSelf);
@@ -149,8 +146,8 @@ public class ShopTests : SceneTest
         Assert.Equal(2, db.itemsInventory.ItemID(B).itemCount);
         Assert.Equal(CollectionState.complete, col.state);
         Assert.False(shop.cr_BuySewingSet.activeSelf);
-        Assert.Equal(3, PlayerPrefs.GetInt("itemID_1010"));
-        Assert.Equal(2, PlayerPrefs.GetInt("itemID_1013"));
+        Assert.Equal(3, PlayerPrefs.GetInt("itemID_1450"));
+        Assert.Equal(2, PlayerPrefs.GetInt("itemID_1453"));
         Assert.Equal(10, PlayerPrefs.GetInt("petcoins"));
         Assert.Equal((int)CollectionState.complete, PlayerPrefs.GetInt("collection_state_1"));
         Frames(1);
@@ -159,7 +156,7 @@ public class ShopTests : SceneTest
 
     [Theory]
     [InlineData(30, 30, "You don't have enough petcoins.")]
-    [InlineData(50, 30, "Do you want to buy a Glasses white, Miner?")]
+    [InlineData(50, 30, "Do you want to buy a Pearl, Fire orb?")]
     public void OkTakesNothingUnlessTheCoinsStillCoverThePrice(int coinsAtOpen, int coinsAtOk, string text)
     {
         Shop(coinsAtOpen);
@@ -180,35 +177,36 @@ public class ShopTests : SceneTest
     [Fact]
     public void AnInfinityItemIsGrantedOnlyOnce()
     {
-        Shop(100, stack: false);
+        Shop(100, Held + " 1010");
+        col.pre.Add(new Collection.ItemPack { itemID = 1010, count = 2 });
         Frames(1);
         card.Action();
-        Assert.Equal("40", Text(dialog.price));
+        Assert.Equal("50", Text(dialog.price));
         dialog.ActionButton();
-        Assert.Equal(60, UNI_PlayerState.Instance.petcoins);
-        Assert.Equal(1, db.itemsInventory.ItemID(A).itemCount);
-        Assert.Equal(2, db.itemsInventory.ItemID(B).itemCount);
+        Assert.Equal(50, UNI_PlayerState.Instance.petcoins);
+        Assert.Equal(1, db.itemsInventory.ItemID(1010).itemCount);
+        Assert.Equal(3, db.itemsInventory.ItemID(A).itemCount);
         Assert.Equal(CollectionState.pre_complete, col.state);
     }
 
     [Fact]
     public void PastFourMissingItemsAllArePricedButFourShown()
     {
-        Shop(100, Held, true, 1007, 1008, 1011);
+        Shop(100, Held, 1007, 1008, 1011);
         Frames(1);
         Assert.True(card.pre_item_04.activeSelf);
         Assert.Equal("icon_1008", card.pre_item_04_icon.spriteName);
         card.Action();
         Assert.Equal("70", Text(dialog.price));
-        Assert.Equal("Do you want to buy a Glasses white, Miner, Gym mask grafity, Navy baret, Pilot cap white?", Text(dialog.label));
+        Assert.Equal("Do you want to buy a Pearl, Fire orb, Gym mask grafity, Navy baret, Pilot cap white?", Text(dialog.label));
         Assert.True(dialog.icon_04.activeSelf);
         Assert.Equal("icon_1008", dialog.icon_04.GetComponent<UISprite>().spriteName);
     }
 
     [Theory]
-    [InlineData("1002 1003 1005 1010 1010 1010 1013 1013", CollectionState.ini)]
-    [InlineData("1002 1003 1004 1005 1010 1010 1010 1013", CollectionState.pre_complete)]
-    [InlineData("1002 1003 1004 1005 1010 1010 1010 1013 1013", CollectionState.complete)]
+    [InlineData("1002 1003 1005 1450 1450 1450 1453 1453", CollectionState.ini)]
+    [InlineData("1002 1003 1004 1005 1450 1450 1450 1453", CollectionState.pre_complete)]
+    [InlineData("1002 1003 1004 1005 1450 1450 1450 1453 1453", CollectionState.complete)]
     public void StateFollowsTheHeldItemsAndTheCardShowsIt(string held, CollectionState state)
     {
         Shop(0, held);
@@ -217,7 +215,7 @@ public class ShopTests : SceneTest
         Assert.Equal(state, col.state);
         Assert.Equal(held.Contains("1004"), card.item_03_get.activeSelf);
         Assert.True(card.pre_item_01_get.activeSelf);
-        Assert.Equal(held.EndsWith("1013 1013"), card.pre_item_02_get.activeSelf);
+        Assert.Equal(held.EndsWith("1453 1453"), card.pre_item_02_get.activeSelf);
         Assert.Equal(state == CollectionState.pre_complete, card.btn_buy.activeSelf);
         Assert.Equal(state == CollectionState.complete, card.btn_charge.activeSelf);
     }
