@@ -48,6 +48,16 @@ namespace UnityEngine
             AndroidMessage.shown.Clear();
         }
 
+        /// <summary>The app started again on the same device: an empty scene and no input; PlayerPrefs stay.</summary>
+        public static void Restart()
+        {
+            Scene.Clear();
+            Input.buttons = new bool[3];
+            Input.mousePosition = Vector3.zero;
+            Time.deltaTime = 0f;
+            Time.time = 0f;
+        }
+
         /// <summary>A GameObject kept out of the scene: no Awake, Start or Update until cloned.</summary>
         public static GameObject Prefab(string name)
         {
