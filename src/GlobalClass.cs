@@ -23,7 +23,6 @@ public class GlobalClass : MonoBehaviour {
 
 	public double currentTimeUnix;
 	public TimesofDay currentToD;
-	public bool rain;
 	public int rain_time;
 	public bool umbrella;
 	public bool paused;
@@ -59,9 +58,15 @@ public class GlobalClass : MonoBehaviour {
 		Clock();
 	}
 
+	/// <summary>
+	/// It rains until rain_time.
+	/// </summary>
+	public bool rain {
+		get { return currentTimeUnix < rain_time; }
+	}
+
 	void Clock () {
 		currentTimeUnix = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0;
-		rain = currentTimeUnix < rain_time;
 		currentToD = rain ? TimesofDay.rain : ToD(DateTime.Now.Hour);
 	}
 

@@ -33,13 +33,11 @@ namespace UnityEngine
         /// <summary>An empty scene: no objects, in-memory prefs, no input, nothing recorded.</summary>
         public static void Reset()
         {
-            Scene.Clear();
+            Restart();
             prefsFile = null;
             PlayerPrefs.values.Clear();
             ScenesAsked.Clear();
             SceneAsked = null;
-            Input.buttons = new bool[3];
-            Input.mousePosition = Vector3.zero;
             Time.deltaTime = 0f;
             Time.time = 0f;
             Application.internetReachability = Application.NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -48,11 +46,13 @@ namespace UnityEngine
             AndroidMessage.shown.Clear();
         }
 
-        /// <summary>The app started again on the same device: the scene's objects and the billing
-        /// plug-in's listeners are gone; PlayerPrefs and the store's owned products are kept.</summary>
+        /// <summary>The app started again on the same device: the scene's objects, the input and the
+        /// billing plug-in's listeners are gone; PlayerPrefs and the store's owned products are kept.</summary>
         public static void Restart()
         {
             Scene.Clear();
+            Input.buttons = new bool[3];
+            Input.mousePosition = Vector3.zero;
             AndroidInAppPurchaseManager.DropListeners();
         }
 

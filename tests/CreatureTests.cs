@@ -188,7 +188,7 @@ public class CreatureTests : SceneTest
         Frames(1);
         egg.tap = taps;
         Frames(1);
-        Assert.Equal(stage, Assert.Single(egg.transform.Cast<Transform>(), t => t.gameObject.activeSelf).name);
+        Assert.Equal(stage, Assert.Single(new[] { egg.stage_1, egg.stage_2, egg.stage_3 }, g => g.activeSelf).name);
         Assert.Equal(stage, egg._current.name);
         egg.AnimToTap();
         Assert.Equal(new[] { "taptap" }, egg.egg_anim_controller.triggers);

@@ -202,10 +202,9 @@ public class GladeScene
         return part;
     }
 
-    /// <summary>A stage of a pet: its parts, anchors, emotions, dirt and animations.</summary>
-    public static GameObject Stage(string name)
+    /// <summary>A pet's body: its parts and the anchors worn items hang on.</summary>
+    static PetSpritesClass Body(GameObject stage)
     {
-        GameObject stage = Blank(name);
         PetSpritesClass ps = stage.AddComponent<PetSpritesClass>();
         ps.shadow = Part(stage, "shadow", 1f);
         ps.head_sprite = Part(stage, "head", -1f);
@@ -216,6 +215,14 @@ public class GladeScene
         ps.hat = Host.Child(stage, "hat");
         ps.glass = Host.Child(stage, "glass");
         ps.necklace = Host.Child(stage, "necklace");
+        return ps;
+    }
+
+    /// <summary>A stage of a pet: its body, emotions, dirt and animations.</summary>
+    public static GameObject Stage(string name)
+    {
+        GameObject stage = Blank(name);
+        PetSpritesClass ps = Body(stage);
         foreach (PetEmotions emotion in Enum.GetValues(typeof(PetEmotions)))
             Part(stage, "emo_" + emotion, -1.4f).AddComponent<PetEmotionsCollections>().type = emotion;
         foreach (PetDirty dirt in Enum.GetValues(typeof(PetDirty)))
@@ -228,10 +235,11 @@ public class GladeScene
         return stage;
     }
 
-    /// <summary>An egg with its three stages.</summary>
+    /// <summary>An egg: a body with its three stages.</summary>
     public static GameObject Egg()
     {
         GameObject egg = Blank("egg");
+        Body(egg);
         Pet_EggController controller = egg.AddComponent<Pet_EggController>();
         controller.stage_1 = Part(egg, "stage_1", 0f);
         controller.stage_2 = Part(egg, "stage_2", 0f);
