@@ -1,6 +1,6 @@
 // The start: does the engine's part for the glade scene. Arguments: the frames to run, the
-// seconds per frame, then the user's taps to deliver after the first frame: "ok" (the picker's
-// OK) or "pet" (a tap on the pet). PlayerPrefs persist in glade.prefs (or $GLADE_PREFS).
+// seconds per frame, then the user's taps to deliver after the first frame, one a frame: "ok"
+// (the picker's OK) or "pet" (a tap on the pet). PlayerPrefs persist in glade.prefs (or $GLADE_PREFS).
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -24,8 +24,9 @@ public static class Program
                 Console.Error.WriteLine("unknown tap: " + args[i] + " (ok or pet)");
                 return 2;
             }
+            Host.Step(1, seconds);
         }
-        Host.Step(frames - 1, seconds);
+        Host.Step(frames - 1 - (args.Length > 2 ? args.Length - 2 : 0), seconds);
         Console.WriteLine(scene.Describe());
         Host.Quit();
         return 0;
