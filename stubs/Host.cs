@@ -39,7 +39,6 @@ namespace UnityEngine
             ScenesAsked.Clear();
             SceneAsked = null;
             Time.deltaTime = 0f;
-            Time.time = 0f;
             Application.internetReachability = Application.NetworkReachability.ReachableViaLocalAreaNetwork;
             Analytics.Analytics.events.Clear();
             AndroidInAppPurchaseManager.ResetStandIn();
@@ -77,7 +76,6 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++)
             {
                 Time.deltaTime = deltaTime;
-                Time.time += deltaTime;
                 Scene.Frame();
             }
         }
