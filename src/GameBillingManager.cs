@@ -132,10 +132,13 @@ public class GameBillingManager : MonoBehaviour {
 
 
 
+		AndroidInAppPurchaseManager.ActionProductPurchased -= OnProductPurchased;
 		AndroidInAppPurchaseManager.ActionProductPurchased += OnProductPurchased;
+		AndroidInAppPurchaseManager.ActionProductConsumed -= OnProductConsumed;
 		AndroidInAppPurchaseManager.ActionProductConsumed += OnProductConsumed;
 
 		
+        AndroidInAppPurchaseManager.ActionBillingSetupFinished -= OnBillingConnected;
         AndroidInAppPurchaseManager.ActionBillingSetupFinished += OnBillingConnected;
 			
 		AndroidInAppPurchaseManager.Client.Connect();

@@ -49,11 +49,14 @@ namespace UnityEngine
         /// billing plug-in's listeners are gone; PlayerPrefs and the store's owned products are kept.</summary>
         public static void Restart()
         {
-            Scene.Clear();
+            Clear();
             Input.buttons = new bool[3];
             Input.mousePosition = Vector3.zero;
             AndroidInAppPurchaseManager.DropListeners();
         }
+
+        /// <summary>A scene loaded again in the same app: the scene's objects are gone; all else stays.</summary>
+        public static void Clear() { Scene.Clear(); }
 
         /// <summary>A GameObject kept out of the scene: no Awake, Start or Update until cloned.</summary>
         public static GameObject Prefab(string name)

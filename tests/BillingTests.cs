@@ -107,6 +107,19 @@ public class BillingTests : SceneTest
     }
 
     [Fact]
+    public void GladeLoadedAgainGrantsAPurchaseOnce()
+    {
+        Hatch(Glade());
+        Host.Clear();
+        GladeScene scene = Glade();
+        AndroidInAppPurchaseManager.MarkPaid(GameBillingManager.PET_COINS_SMALL_100);
+        GameBillingManager.purchase(GameBillingManager.PET_COINS_SMALL_100);
+        Frames(2);
+        Assert.Equal(100, scene.gv.player.petcoins);
+        Assert.Equal(("Purchase Successful", "You get 100 Pet Coins"), (AndroidMessage.shown.Single().Key, AndroidMessage.shown.Single().Value));
+    }
+
+    [Fact]
     public void OwnedConsumableIsConsumedAtConnection()
     {
         AndroidInAppPurchaseManager.MarkOwned(GameBillingManager.PET_COINS_SMALL_500);
