@@ -14,6 +14,6 @@ public class Item
 	public int itemActive;
 	/// <summary>For a pet item, the pet's type.</summary>
 	public float itemColdDown;
-	/// <summary>Cooldown left, in seconds.</summary>
+	/// <summary>The item's cooldown clock, in seconds: it counts up, and the time away is added on load.</summary>
 	public float _itemColdDown;
 }

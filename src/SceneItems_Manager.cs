@@ -11,11 +11,24 @@ public class SceneItems_Manager : MonoBehaviour {
 	public List<GameObject> items = new List<GameObject>();
 
 	GlobalClass gv;
+	bool placed;
 
 	void Awake () {
 		gv = GameObject.Find ("GlobalClass").GetComponent<GlobalClass>();
 		if (gv != null) {
 			gv.scene_items = this;
+		}
+	}
+
+	/// <summary>
+	/// After a start, the items worn in the save go onto the pet once it first shows: the pet
+	/// itself places them only when it switches between two stages.
+	/// </summary>
+	void LateUpdate () {
+		if (!placed && gv.pet != null && gv.pet._current != null) {
+			placed = true;
+			GoToParent ();
+			gv.pet.PetCrop ();
 		}
 	}
 

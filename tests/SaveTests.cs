@@ -72,6 +72,24 @@ public class SaveTests : SceneTest
         Assert.InRange(hat._itemColdDown, 105f, 106f);
     }
 
+    [Fact]
+    public void WornItemsShowOnThePetAfterAStart()
+    {
+        GlobalClass gv = Hatched().gv;
+        gv.itemsInventory.LoadItem(1004, 1, 0f, 1);
+        gv.itemsInventory.LoadItem(1037, 1, 0f, 1);
+        Host.Quit();
+        Host.Restart();
+        gv = GladeScene.Build().gv;
+        gv.scene_items.isc.items_collection.Single(i => i.itemID == 1004).type = SceneItemType.l_ear;
+        Frames(1);
+        PetSpritesClass parts = gv.pet._current.GetComponent<PetSpritesClass>();
+        Assert.Same(parts.hat.transform, gv.scene_items.items.Single(o => o.name == "item_1004").transform.parent);
+        Assert.Same(parts.necklace.transform, gv.scene_items.items.Single(o => o.name == "item_1037").transform.parent);
+        Assert.True(parts.l_ear.activeSelf);
+        Assert.False(parts.r_ear.activeSelf);
+    }
+
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
