@@ -22,6 +22,17 @@ public class CollectionLibrary : MonoBehaviour {
 				col._chargeEndTime = PlayerPrefs.GetFloat("collection_time_" + col.id);
 			}
 		}
+		CollectionsReIni();
+	}
+
+	void OnApplicationPause (bool pauseStatus) {
+		if (pauseStatus) {
+			SaveProgress();
+		}
+	}
+
+	void OnApplicationQuit () {
+		SaveProgress();
 	}
 
 	void Update () {

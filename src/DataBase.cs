@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The shop's hold on the items: the database and the inventory on this object, saved under the
-/// keys Game_Manager.LoadItems reads.
+/// The shop's hold on the items: the database and the inventory on this object, loaded from and
+/// saved under the keys Game_Manager.LoadItems reads.
 /// </summary>
 public class DataBase : MonoBehaviour {
 	public static DataBase Instance;
@@ -13,6 +13,11 @@ public class DataBase : MonoBehaviour {
 		Instance = this;
 		if (itemsDatabase == null) itemsDatabase = GetComponent<ItemsDatabase>();
 		if (itemsInventory == null) itemsInventory = GetComponent<ItemsInventory>();
+		for (int i = 0; i <= 3000; i++) {
+			if (PlayerPrefs.GetInt("itemID_" + i) > 0) {
+				itemsInventory.LoadItem(i, PlayerPrefs.GetInt("itemID_" + i), PlayerPrefs.GetFloat("cd_itemID_" + i), PlayerPrefs.GetInt("active_itemID_" + i));
+			}
+		}
 	}
 
 	public void AddItem (int _id, int _count) {

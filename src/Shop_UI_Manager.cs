@@ -16,6 +16,12 @@ public class Shop_UI_Manager : MonoBehaviour {
 		Instance = this;
 	}
 
+	void Start () {
+		foreach (Shop_UI_Collection card in GetComponentsInChildren<Shop_UI_Collection>()) {
+			card.Change();
+		}
+	}
+
 	public void Close_BuySewingSet () {
 		cr_BuySewingSet.SetActive(false);
 	}

@@ -8,7 +8,6 @@ public class ShopTests : SceneTest
     const int A = 1450, B = 1453;
     const string Held = "1002 1003 1004 1005 1450";
     DataBase db;
-    CollectionLibrary library;
     Collection col;
     Shop_UI_Manager shop;
     Shop_UI_BuySewig dialog;
@@ -27,27 +26,25 @@ public class ShopTests : SceneTest
         return screen;
     }
 
-    // The shop: the database holding the ids in held (repeated ids count up), collection 1 of
-    // items 1002-1005 with pre-requisites 3 x A, 2 x B (stackable) and one of each extra, reward 1142,
-    // the sewing-set dialog (closed, its slots hidden) and the card of collection 1, opened once.
+    // The shop as a scene loads it: the save holding the ids in held (repeated ids count up; null
+    // keeps the save), the database, collection 1 of items 1002-1005 with pre-requisites 3 x A,
+    // 2 x B (stackable) and one of each extra, reward 1142, the sewing-set dialog (closed, its
+    // slots hidden) and the card of collection 1.
     void Shop(int coins, string held = Held, params int[] extraPre)
     {
+        if (held != null)
+            foreach (string s in held.Split(' '))
+                PlayerPrefs.SetInt("itemID_" + s, PlayerPrefs.GetInt("itemID_" + s) + 1);
         GameObject data = new GameObject("DataBase");
         data.AddComponent<ItemsDatabase>();
         data.AddComponent<ItemsInventory>();
         db = data.AddComponent<DataBase>();
-        foreach (string s in held.Split(' '))
-        {
-            int id = int.Parse(s);
-            if (db.itemsInventory.FindItem(id)) db.AddItem(id, 1); else db.LoadItem(id, 1, -1f);
-        }
-        library = new GameObject("CollectionLibrary").AddComponent<CollectionLibrary>();
+        CollectionLibrary library = new GameObject("CollectionLibrary").AddComponent<CollectionLibrary>();
         col = new Collection { id = 1, item_01 = 1002, item_02 = 1003, item_03 = 1004, item_04 = 1005, rewardType = CollectionRewardType.item, reward = 1142, chargeTime = 5f };
         col.pre.Add(new Collection.ItemPack { itemID = A, count = 3 });
         col.pre.Add(new Collection.ItemPack { itemID = B, count = 2 });
         foreach (int id in extraPre) col.pre.Add(new Collection.ItemPack { itemID = id, count = 1 });
         library.collections.Add(col);
-        library.CollectionsReIni();
         UNI_PlayerState player = new GameObject("Player").AddComponent<UNI_PlayerState>();
         if (coins >= 0) player.petcoins = coins;
 
@@ -71,18 +68,16 @@ public class ShopTests : SceneTest
 
         card = Screen<Shop_UI_Collection>(Host.Child(ui, "collection_1"));
         card._col = 1;
-        card.Change();
     }
 
     static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
 
     [Fact]
-    public void CardResolvesThenDrawsItsCollectionWithTheBuyButton()
+    public void ShopOpensFromTheSaveAndTheCardDrawsItsCollectionWithTheBuyButton()
     {
         Shop(0);
-        Assert.True(card.ini);
-        Assert.Equal("", card.label.text);
         Frames(1);
+        Assert.Equal(CollectionState.pre_complete, col.state);
         Assert.Equal("Reward: Cap petro", card.label.text);
         Assert.Same(shop.iconsAtlas, card.item_01_icon.atlas);
         Assert.Same(shop.iconsAtlas, card.item_rewarg_icon.atlas);
@@ -221,7 +216,7 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void BoughtCoinsAndChargeSurviveARestart()
+    public void BoughtCoinsItemsAndTheChargeLeftSurviveARestart()
     {
         Shop(50);
         Frames(1);
@@ -229,14 +224,24 @@ public class ShopTests : SceneTest
         dialog.ActionButton();
         card.Action();
         Assert.Equal(CollectionState.charging, col.state);
+        Host.Step(2, 0.5f);
+        Host.Pause(true);
+        Assert.Equal(4f, PlayerPrefs.GetFloat("collection_time_1"), 3);
+        Host.Step(3, 0.5f);
+        Host.Quit();
         Host.Restart();
 
-        Shop(-1);
+        Shop(-1, null);
         Frames(1);
         Assert.Equal(10, UNI_PlayerState.Instance.petcoins);
+        Assert.True(card.item_01_get.activeSelf && card.pre_item_02_get.activeSelf);
         Assert.Equal(CollectionState.charging, col.state);
+        Assert.Equal(2.4f, col._chargeEndTime, 3);
         Assert.True(card.bar_charge.activeSelf);
-        Host.Step(10, 0.5f);
+        Host.Step(5, 0.5f);
         Assert.True(card.btn_take.activeSelf);
+        card.Action();
+        Assert.Equal(1, db.itemsInventory.ItemID(1142).itemCount);
+        Assert.Equal(CollectionState.complete, col.state);
     }
 }
