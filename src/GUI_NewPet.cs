@@ -37,6 +37,9 @@ public class GUI_NewPet : MonoBehaviour {
 		// hidden buttons are left out.
 		pets_button = new List<GUI_NewPetButton>(); 
 		pets_button.AddRange(transform.GetComponentsInChildren<GUI_NewPetButton>());
+		btn_ok.SetActive(false);
+		btn_no.SetActive(false);
+		btn_bigok.SetActive(false);
 		// Age 0 is the first pick, so the default item (500) is preselected.
 		if (gv.pet.petAge == 0)
 		{
@@ -59,10 +62,6 @@ public class GUI_NewPet : MonoBehaviour {
 			gridUICenterOnChield.CenterOn(pet_button.transform);
 			gridUIWrapContent.SortBasedOnScrollMovement();
 		}
-		
-		btn_ok.SetActive(false);
-		btn_no.SetActive(false);
-		btn_bigok.SetActive(false);
 	}
 
 	void Start () {

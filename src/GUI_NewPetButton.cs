@@ -87,6 +87,7 @@ public class GUI_NewPetButton : MonoBehaviour {
 		}
 		// Centring runs for every button type, including unset currency.
 		gv.new_pet.gridUICenterOnChield.CenterOn(transform);
+		if (sound != null)
 		if (gv.sound)
 		{
 			sound.enabled = true;

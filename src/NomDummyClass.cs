@@ -148,6 +148,7 @@ public class NomDummyClass : MonoBehaviour
 			}
 		}
 
+		if(pet.GetComponent<PetSpritesClass>() != null)
 		if(shadow)
 		{
 			pet.GetComponent<PetSpritesClass>().shadow.SetActive (true);
@@ -552,6 +553,7 @@ public class NomDummyClass : MonoBehaviour
 			SIC_Check(item);
 		}
 
+		if(_pet != null)
 		HatCrop ();
 
 		// Gathered after the holders are reparented under the pet, so accessory sprites are tinted

@@ -198,8 +198,9 @@ public class PetDummyClass : MonoBehaviour
             }
         }
 
+        // Only a body prefab that carries PetSpritesClass has a shadow to switch.
+        if(pet.GetComponent<PetSpritesClass>() != null)
         if(shadow) {
-            // Requires the body prefab to carry PetSpritesClass.
             pet.GetComponent<PetSpritesClass>().shadow.SetActive(true);
         } else {
             pet.GetComponent<PetSpritesClass>().shadow.SetActive(false);
@@ -526,6 +527,7 @@ public class PetDummyClass : MonoBehaviour
 
         }
 
+        if(pet_sprite_class != null)
         HatCrop();
 
 

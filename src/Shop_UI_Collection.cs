@@ -70,6 +70,7 @@ public class Shop_UI_Collection : MonoBehaviour {
 	public GameObject btn_take;
 	//=============================================
 	void Update() {
+		if (col == null) return;
 		if (state != col.state) {
 			state = col.state;
 			Change();
@@ -104,6 +105,7 @@ public class Shop_UI_Collection : MonoBehaviour {
 			item_03 = DataBase.Instance.itemsDatabase.ItemID(col.item_03);
 			item_04 = DataBase.Instance.itemsDatabase.ItemID(col.item_04);
 			
+			pre.Clear();
 			foreach(Collection.ItemPack item in col.pre) {
 				ItemPack o = new ItemPack();
 					o.item = DataBase.Instance.itemsDatabase.ItemID(item.itemID);
@@ -125,7 +127,7 @@ public class Shop_UI_Collection : MonoBehaviour {
 		if (item_03 == null) ini = false;
 		if (item_04 == null) ini = false;
 		
-		if (item_reward == null && col.rewardType == CollectionRewardType.item) ini = false;
+		if (item_reward == null && col != null && col.rewardType == CollectionRewardType.item) ini = false;
 	}
 	
 	/// <summary>
@@ -151,6 +153,7 @@ public class Shop_UI_Collection : MonoBehaviour {
 				item_01_icon.atlas = Shop_UI_Manager.Instance.interfaceAtlas;
 			}
 			
+			if (item_reward != null)
 			if (item_reward.itemType == ItemType.hat || item_reward.itemType == ItemType.glass || item_reward.itemType == ItemType.necklace || item_reward.itemType == ItemType.scarf) {
 				item_rewarg_icon.atlas = Shop_UI_Manager.Instance.iconsAtlas;
 			} else if (item_reward.itemType == ItemType.loot) {
@@ -164,6 +167,7 @@ public class Shop_UI_Collection : MonoBehaviour {
 			item_03_icon.spriteName = item_03.iconName;
 			item_04_icon.spriteName = item_04.iconName;
 			
+			if (item_reward != null)
 			item_rewarg_icon.spriteName = item_reward.iconName;
 			
 			if (DataBase.Instance.itemsInventory.FindItem(item_01.itemID))

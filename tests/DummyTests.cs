@@ -318,6 +318,27 @@ public class DummyTests : SceneTest
     }
 
     [Fact]
+    public void BodiesWithoutPartsShowWithTheirHoldersHidden()
+    {
+        SaveFox(1, 1f, 1f, 1144);
+        Hub();
+        GameObject bare = Host.Prefab("bare");
+        bare.AddComponent<tk2dSprite>();
+        PetDummyClass d = NewDummy();
+        d.collections = new List<PetSpriteCollection> { new PetSpriteCollection { type = PetType.fox, egg = bare } };
+        GameObject go = new GameObject("Nom");
+        NomDummyClass n = go.AddComponent<NomDummyClass>();
+        n.itemsDatabase = db;
+        n.isc = isc;
+        Anchors(go, out n.hats, out n.glasses, out n.necklace, out n.scarfs);
+        n.collections.Add(new PetSpriteCollection { type = PetType.nom, egg = bare, small = bare, teen = bare, big = bare, small_sleep = bare, teen_sleep = bare, big_sleep = bare });
+        Frames(2);
+        Assert.Equal("pet", d.pet.name);
+        Assert.Single(d.hat_list);
+        Assert.False(d.hats.activeSelf || n.hats.activeSelf || n.scarfs.activeSelf);
+    }
+
+    [Fact]
     public void DirtRegistersWithAMannequinAboveIt()
     {
         new GameObject("GlobalClass");

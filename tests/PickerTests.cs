@@ -25,6 +25,9 @@ public class PickerTests : SceneTest
         Assert.Equal(2, scene.gv.new_pet.petID);
         Assert.Equal("0", Bordered());
         Assert.Same(scene.entries[0].gameObject, Grid().centeredObject);
+        GUI_NewPet picker = scene.gv.new_pet;
+        Assert.True(picker.btn_bigok.activeSelf);
+        Assert.False(picker.btn_ok.activeSelf || picker.btn_no.activeSelf);
 
         scene.entries[1].ActionButton();
         Assert.Equal(6, scene.gv.new_pet.petID);
@@ -35,6 +38,9 @@ public class PickerTests : SceneTest
         scene.PressOk();
         Assert.Equal((int)PetType.husky, scene.gv.pet.petType);
         Assert.Equal(1, scene.gv.pet.petAge);
+        picker.Change();
+        Assert.True(picker.btn_ok.activeSelf && picker.btn_no.activeSelf);
+        Assert.False(picker.btn_bigok.activeSelf);
     }
 
     // entry 2: the lot for 100 petcoins; entry 3: the real-money lot.

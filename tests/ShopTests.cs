@@ -93,6 +93,19 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
+    public void ACardDrawsAnotherKindOfRewardAndLeavesAnUnknownCollectionUndrawn()
+    {
+        Shop(0);
+        col.rewardType = (CollectionRewardType)1;
+        Shop_UI_Collection unknown = Screen<Shop_UI_Collection>(Host.Child(shop.gameObject, "collection_9"));
+        unknown._col = 9;
+        Frames(2);
+        Assert.Equal(string.Empty, card.label.text);
+        Assert.True(card.btn_buy.activeSelf);
+        Assert.False(unknown.ini);
+    }
+
+    [Fact]
     public void CardChargesToFinishAndTakeGrantsTheReward()
     {
         Shop(0, Held + " 1450 1450 1453 1453");
