@@ -733,6 +733,7 @@ public class PetDummyClass : MonoBehaviour
     public void PetAcheCheck() {
         // Ages 0 and 1 are skipped, so their ache sprite keeps the prefab's state.
         if(petAge != 0 && petAge != 1) {
+            if(pet.GetComponent<PetSpritesClass>() != null)
             if(ache) {
                 pet.GetComponent<PetSpritesClass>().head_ache_sprite.SetActive(true);
 

@@ -18,6 +18,8 @@ public class Shop_UI_Manager : MonoBehaviour {
 
 	void Start () {
 		foreach (Shop_UI_Collection card in GetComponentsInChildren<Shop_UI_Collection>()) {
+			// A card's first Change only resolves its items: resolve them first, so it draws now.
+			card.ItemIni();
 			card.Change();
 		}
 	}

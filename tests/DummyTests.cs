@@ -320,12 +320,12 @@ public class DummyTests : SceneTest
     [Fact]
     public void BodiesWithoutPartsShowWithTheirHoldersHidden()
     {
-        SaveFox(1, 1f, 1f, 1144);
+        SaveFox(2, 1f, 1f, 1144);
         Hub();
         GameObject bare = Host.Prefab("bare");
         bare.AddComponent<tk2dSprite>();
         PetDummyClass d = NewDummy();
-        d.collections = new List<PetSpriteCollection> { new PetSpriteCollection { type = PetType.fox, egg = bare } };
+        d.collections = new List<PetSpriteCollection> { new PetSpriteCollection { type = PetType.fox, small = bare } };
         GameObject go = new GameObject("Nom");
         NomDummyClass n = go.AddComponent<NomDummyClass>();
         n.itemsDatabase = db;

@@ -219,8 +219,8 @@ public class ShopTests : SceneTest
     {
         Shop(0, held);
         Frames(1);
-        card.Change();
         Assert.Equal(state, col.state);
+        Assert.Equal("Reward: Cap petro", card.label.text);
         Assert.Equal(held.Contains("1004"), card.item_03_get.activeSelf);
         Assert.True(card.pre_item_01_get.activeSelf);
         Assert.Equal(held.EndsWith("1453 1453"), card.pre_item_02_get.activeSelf);
