@@ -69,6 +69,16 @@ public class DummyTests : SceneTest
         return d;
     }
 
+    NomDummyClass NewNom()
+    {
+        GameObject go = new GameObject("Nom");
+        NomDummyClass n = go.AddComponent<NomDummyClass>();
+        n.itemsDatabase = db;
+        n.isc = isc;
+        Anchors(go, out n.hats, out n.glasses, out n.necklace, out n.scarfs);
+        return n;
+    }
+
     static void SaveFox(int age, float beauty, float ache, params int[] worn)
     {
         PlayerPrefs.SetString("petName", "Foxy");
@@ -299,13 +309,9 @@ public class DummyTests : SceneTest
             Host.Reset();
             Random.InitState(seed);
             Hub();
-            GameObject go = new GameObject("Nom");
-            NomDummyClass n = go.AddComponent<NomDummyClass>();
+            NomDummyClass n = NewNom();
             n.generation = generation;
-            n.itemsDatabase = db;
-            n.isc = isc;
             n.mirror = seed % 2 == 0;
-            Anchors(go, out n.hats, out n.glasses, out n.necklace, out n.scarfs);
             n.collections.Add(Stages(PetType.nom, Stage(PetType.nom, "egg")));
             Frames(1);
             Assert.StartsWith("nom_", n.pet.tag);
@@ -326,11 +332,7 @@ public class DummyTests : SceneTest
         bare.AddComponent<tk2dSprite>();
         PetDummyClass d = NewDummy();
         d.collections = new List<PetSpriteCollection> { new PetSpriteCollection { type = PetType.fox, small = bare } };
-        GameObject go = new GameObject("Nom");
-        NomDummyClass n = go.AddComponent<NomDummyClass>();
-        n.itemsDatabase = db;
-        n.isc = isc;
-        Anchors(go, out n.hats, out n.glasses, out n.necklace, out n.scarfs);
+        NomDummyClass n = NewNom();
         n.collections.Add(new PetSpriteCollection { type = PetType.nom, egg = bare, small = bare, teen = bare, big = bare, small_sleep = bare, teen_sleep = bare, big_sleep = bare });
         Frames(2);
         Assert.Equal("pet", d.pet.name);
