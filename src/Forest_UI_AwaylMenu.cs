@@ -11,7 +11,7 @@ public class Forest_UI_AwaylMenu : MonoBehaviour {
     void Update() {
         // Fraction of the trip done, since _travelEndTime counts the seconds left. For example,
         // 600 total with 150 left gives 0.75. It is clamped to 0..1.
-        float val = ((float)Forest_Game_Manager.Instance.travelTime - Forest_Game_Manager.Instance._travelEndTime) / (float)Forest_Game_Manager.Instance.travelTime;
+        float val = (Forest_Game_Manager.Instance.travelTime - Forest_Game_Manager.Instance._travelEndTime) / Forest_Game_Manager.Instance.travelTime;
         if (val < 0)
             val = 0;
         if (val > 1)

@@ -11,7 +11,7 @@ public class Forest_UI_HealingMenu : MonoBehaviour {
 
     void Update() {
         // Same fraction as the trip menu, clamped to 0..1. Both bars show the same value.
-        float val = ((float)Forest_Game_Manager.Instance.healingTime - Forest_Game_Manager.Instance._healingEndTime) / (float)Forest_Game_Manager.Instance.healingTime;
+        float val = (Forest_Game_Manager.Instance.healingTime - Forest_Game_Manager.Instance._healingEndTime) / Forest_Game_Manager.Instance.healingTime;
         if (val < 0)
             val = 0;
         if (val > 1)

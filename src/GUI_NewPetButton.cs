@@ -79,7 +79,7 @@ public class GUI_NewPetButton : MonoBehaviour {
 				gv.gui.cr_SM_BuyGold.GetComponent<GUI_BuyGold>().parent_np = this;
 				gv.gui.cr_SM_BuyGold.GetComponent<GUI_BuyGold>().Change();
 			}
-			else if ((int)lot.currency == 0)
+			else if (lot.currency == LotCurrency.none)
 			{
 				// Currency value 0 means unset. It only logs, and no dialog opens.
 				Debug.LogWarning("Lot " + lot.lotID + " no have currency type");
@@ -133,7 +133,7 @@ public class GUI_NewPetButton : MonoBehaviour {
 		{
 			currency_icon.spriteName = "Icon_dollar";
 		}
-		else if ((int)lot.currency == 0)
+		else if (lot.currency == LotCurrency.none)
 		{
 			Debug.LogWarning("Lot " + lot.lotID + " no have currency type");
 		}

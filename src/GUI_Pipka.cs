@@ -29,7 +29,7 @@ public class GUI_Pipka : MonoBehaviour {
 	void Update () {
 		_timer += Time.deltaTime;
 		// Type 0 has no condition, so the marker stays hidden.
-		if ((int)type == 0)
+		if (type == GUIButtonType.none)
 		{
 			alfa.PlayReverse();
 		}

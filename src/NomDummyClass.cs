@@ -399,7 +399,7 @@ public class NomDummyClass : MonoBehaviour
 
 		if (pet_prefab != null)
 		{
-			pet = Instantiate (pet_prefab, mTrans.position, mTrans.rotation) as GameObject;
+			pet = Instantiate (pet_prefab, mTrans.position, mTrans.rotation);
 			pet.transform.parent = mTrans;
 			pet.transform.name = "pet";
 		}
@@ -423,7 +423,7 @@ public class NomDummyClass : MonoBehaviour
 					{
 						if(_item.itemType == ItemType.hat)
 						{
-							GameObject obj = Instantiate(item.obj) as GameObject;
+							GameObject obj = Instantiate(item.obj);
 							obj.transform.parent = hats.transform;
 							obj.transform.name = item.obj.name;
 							hat_list.Add(obj);
@@ -446,7 +446,7 @@ public class NomDummyClass : MonoBehaviour
 						}
 						if(_item.itemType == ItemType.glass)
 						{
-							GameObject obj = Instantiate(item.obj) as GameObject;
+							GameObject obj = Instantiate(item.obj);
 							obj.transform.parent = glasses.transform;
 							obj.transform.name = item.obj.name;
 							glasse_list.Add(obj);
@@ -466,7 +466,7 @@ public class NomDummyClass : MonoBehaviour
 						}
 						if(_item.itemType == ItemType.necklace)
 						{
-							GameObject obj = Instantiate(item.obj) as GameObject;
+							GameObject obj = Instantiate(item.obj);
 							obj.transform.parent = necklace.transform;
 							obj.transform.name = item.obj.name;
 							necklace_list.Add(obj);
@@ -486,7 +486,7 @@ public class NomDummyClass : MonoBehaviour
 						}
 						if(_item.itemType == ItemType.scarf)
 						{
-							GameObject obj = Instantiate(item.obj) as GameObject;
+							GameObject obj = Instantiate(item.obj);
 							obj.transform.parent = scarfs.transform;
 							obj.transform.name = item.obj.name;
 							scarf_list.Add(obj);

@@ -1785,17 +1785,17 @@ public class PetClass : MonoBehaviour
         // All eight stage prefabs must be found. petDead_obj is not part of this check.
         if (_egg_temp != null && _small_temp != null && _teen_temp != null && _big_temp != null && _egg_sleep_temp != null && _small_sleep_temp != null && _teen_sleep_temp != null && _big_sleep_temp != null)
         {
-            petEgg = (GameObject)GameObject.Instantiate(_egg_temp, mTrans.position, mTrans.rotation);
-            petSmall = (GameObject)GameObject.Instantiate(_small_temp, mTrans.position, mTrans.rotation);
-            petMedium = (GameObject)GameObject.Instantiate(_teen_temp, mTrans.position, mTrans.rotation);
-            petBig = (GameObject)GameObject.Instantiate(_big_temp, mTrans.position, mTrans.rotation);
+            petEgg = GameObject.Instantiate(_egg_temp, mTrans.position, mTrans.rotation);
+            petSmall = GameObject.Instantiate(_small_temp, mTrans.position, mTrans.rotation);
+            petMedium = GameObject.Instantiate(_teen_temp, mTrans.position, mTrans.rotation);
+            petBig = GameObject.Instantiate(_big_temp, mTrans.position, mTrans.rotation);
 
-            petEgg_sleep = (GameObject)GameObject.Instantiate(_egg_sleep_temp, mTrans.position, mTrans.rotation);
-            petSmall_sleep = (GameObject)GameObject.Instantiate(_small_sleep_temp, mTrans.position, mTrans.rotation);
-            petMedium_sleep = (GameObject)GameObject.Instantiate(_teen_sleep_temp, mTrans.position, mTrans.rotation);
-            petBig_sleep = (GameObject)GameObject.Instantiate(_big_sleep_temp, mTrans.position, mTrans.rotation);
+            petEgg_sleep = GameObject.Instantiate(_egg_sleep_temp, mTrans.position, mTrans.rotation);
+            petSmall_sleep = GameObject.Instantiate(_small_sleep_temp, mTrans.position, mTrans.rotation);
+            petMedium_sleep = GameObject.Instantiate(_teen_sleep_temp, mTrans.position, mTrans.rotation);
+            petBig_sleep = GameObject.Instantiate(_big_sleep_temp, mTrans.position, mTrans.rotation);
 
-            petDead = (GameObject)GameObject.Instantiate(petDead_obj, mTrans.position, mTrans.rotation);
+            petDead = GameObject.Instantiate(petDead_obj, mTrans.position, mTrans.rotation);
 
             petEgg.transform.parent = mTrans;
             petSmall.transform.parent = mTrans;

@@ -383,7 +383,7 @@ public class PetDummyClass : MonoBehaviour
         }
 
         if(pet_body != null) {
-            pet = GameObject.Instantiate(pet_body, mTrans.position, mTrans.rotation) as GameObject;
+            pet = GameObject.Instantiate(pet_body, mTrans.position, mTrans.rotation);
             pet.transform.parent = mTrans;
             pet.transform.name = "pet";
 
@@ -404,7 +404,7 @@ public class PetDummyClass : MonoBehaviour
 
                         //hat
                         if(item_prefab.itemType == ItemType.hat) {
-                            var hat = GameObject.Instantiate(item_c.obj) as GameObject;
+                            var hat = GameObject.Instantiate(item_c.obj);
                             hat.transform.parent = hats.transform;
                             hat.transform.name = item_c.obj.name;
                             hat_list.Add(hat);
@@ -422,7 +422,7 @@ public class PetDummyClass : MonoBehaviour
 
                         //glass
                         if(item_prefab.itemType == ItemType.glass) {
-                            var glass = GameObject.Instantiate(item_c.obj) as GameObject;
+                            var glass = GameObject.Instantiate(item_c.obj);
                             glass.transform.parent = glasses.transform;
                             glass.transform.name = item_c.obj.name;
                             glasse_list.Add(glass);
@@ -439,7 +439,7 @@ public class PetDummyClass : MonoBehaviour
 
                         //necklace
                         if(item_prefab.itemType == ItemType.necklace) {
-                            var _necklace = GameObject.Instantiate(item_c.obj) as GameObject;
+                            var _necklace = GameObject.Instantiate(item_c.obj);
                             _necklace.transform.parent = necklace.transform;
                             _necklace.transform.name = item_c.obj.name;
                             necklace_list.Add(_necklace);
@@ -455,7 +455,7 @@ public class PetDummyClass : MonoBehaviour
                         }
                         //scarf
                         if(item_prefab.itemType == ItemType.scarf) {
-                            var scarf = GameObject.Instantiate(item_c.obj) as GameObject;
+                            var scarf = GameObject.Instantiate(item_c.obj);
                             scarf.transform.parent = scarfs.transform;
                             scarf.transform.name = item_c.obj.name;
                             scarf_list.Add(scarf);
