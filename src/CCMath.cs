@@ -14,10 +14,9 @@ public class CCMath {
 		// Stats grow linearly from the base as base + floor((level - 1) * per-level step). The
 		// result is cut to a whole number and is never below 1. Example: base 100, step 10, level
 		// 5 gives 100 + 40 = 140.
-		float _hp = 0f;
 		// The int cast also drops any fraction in the base, so base 10.7 at level 1 gives 10. A
 		// level of 0 or below subtracts: base 100, step 10, level 0 gives 90.
-		_hp = (int)(baseparam + Mathf.Floor((base_level-1) * d_param));
+		float _hp = (int)(baseparam + Mathf.Floor((base_level-1) * d_param));
 		// The clamp holds the stat at 1 or more even when a negative level or base pulls it lower.
 		if(_hp <= 1f) { _hp = 1f;}
 		return (_hp);
@@ -26,16 +25,14 @@ public class CCMath {
 	{
 		// Same formula and clamp as MaxHP. The three must change together so HP, Atk and Def scale
 		// alike.
-		float _param = 0f;
-		_param = (int)(baseparam + Mathf.Floor((base_level-1) * d_param));
+		float _param = (int)(baseparam + Mathf.Floor((base_level-1) * d_param));
 		if(_param <= 1f) { _param = 1f;}
 		return (_param);
 	}
 	public static float Def(int base_level, float baseparam, float d_param)
 	{
 		// Same formula and clamp as MaxHP and Atk.
-		float _param = 0f;
-		_param = (int)(baseparam + Mathf.Floor((base_level-1) * d_param));
+		float _param = (int)(baseparam + Mathf.Floor((base_level-1) * d_param));
 		if(_param <= 1f) { _param = 1f;}
 		return (_param);
 	}

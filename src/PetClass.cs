@@ -1542,8 +1542,7 @@ public class PetClass : MonoBehaviour
     /// </summary>
     public void SetPetWeight(float _w)
     {
-        float _weight_in = 0.0f;
-        _weight_in = _w;
+        float _weight_in = _w;
         float _norm = 1f;
         // Age 0 keeps the default floor of 1, as do ages 1 and 2.
         if (petAge == 1)
