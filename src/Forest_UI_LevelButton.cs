@@ -68,8 +68,8 @@ public class Forest_UI_LevelButton : MonoBehaviour {
     /// level from 1 up until a value is saved.
     /// </summary>
     void CheckState() {
-        int mask = PlayerPrefs.GetInt("forest_hamster_level_max", 0);
-        if (level <= mask) {
+        int max_level = PlayerPrefs.GetInt("forest_hamster_level_max", 0);
+        if (level <= max_level) {
             state = LevelButtonState.open;
         } else {
             state = LevelButtonState.close;

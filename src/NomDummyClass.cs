@@ -247,7 +247,7 @@ public class NomDummyClass : MonoBehaviour
 		if(generation == GenerationTypePup.fullrandom)
 		{
 			List<int> _hats = new List<int> ();
-			List<int> _necklaces = new List<int> ();
+			List<int> _glasses = new List<int> ();
 			List<int> _scarfs = new List<int> ();
 
 			// Every ID in these lists must resolve, because the results are added without a null
@@ -284,19 +284,19 @@ public class NomDummyClass : MonoBehaviour
 			_hats.Add (1154);
 			_hats.Add (1162);
 
-			_necklaces.Add (1010);
-			_necklaces.Add (1013);
-			_necklaces.Add (1100);
-			_necklaces.Add (1060);
-			_necklaces.Add (1040);
-			_necklaces.Add (1020);
-			_necklaces.Add (1007);
-			_necklaces.Add (1045);
-			_necklaces.Add (1048);
-			_necklaces.Add (1135);
-			_necklaces.Add (1136);
-			_necklaces.Add (1137);
-			_necklaces.Add (1049);
+			_glasses.Add (1010);
+			_glasses.Add (1013);
+			_glasses.Add (1100);
+			_glasses.Add (1060);
+			_glasses.Add (1040);
+			_glasses.Add (1020);
+			_glasses.Add (1007);
+			_glasses.Add (1045);
+			_glasses.Add (1048);
+			_glasses.Add (1135);
+			_glasses.Add (1136);
+			_glasses.Add (1137);
+			_glasses.Add (1049);
 
 			_scarfs.Add (1032);
 			_scarfs.Add (1022);
@@ -308,18 +308,18 @@ public class NomDummyClass : MonoBehaviour
 			_scarfs.Add (1165);
 
 			Item item_hat = itemsDatabase.ItemID (_hats [UnityEngine.Random.Range (0, _hats.Count)]);
-			Item item_necklace = itemsDatabase.ItemID (_necklaces [UnityEngine.Random.Range (0, _necklaces.Count)]);
+			Item item_glass = itemsDatabase.ItemID (_glasses [UnityEngine.Random.Range (0, _glasses.Count)]);
 			Item item_scarf = itemsDatabase.ItemID (_scarfs [UnityEngine.Random.Range (0, _scarfs.Count)]);
 
 			items.Add (item_hat);
-			items.Add (item_necklace);
+			items.Add (item_glass);
 			items.Add (item_scarf);
 		}
 
 		if (generation == GenerationTypePup.shop)
 		{
 			List<int> _hats = new List<int> ();
-			List<int> _necklaces = new List<int> ();
+			List<int> _glasses = new List<int> ();
 	
 			// 1001 to 1003 are listed twice, so each has a 2/14 chance against 1/14 for the
 			// others. The three -1 entries take 3/14.
@@ -338,26 +338,26 @@ public class NomDummyClass : MonoBehaviour
 			_hats.Add (-1);
 			_hats.Add (-1);
 
-			_necklaces.Add (1000);
-			_necklaces.Add (1010);
-			_necklaces.Add (1014);
-			_necklaces.Add (1015);
+			_glasses.Add (1000);
+			_glasses.Add (1010);
+			_glasses.Add (1014);
+			_glasses.Add (1015);
 			// Two of six entries are -1, a 2/6 draw.
-			_necklaces.Add (-1);
-			_necklaces.Add (-1);
+			_glasses.Add (-1);
+			_glasses.Add (-1);
 
 			Item item_hat = itemsDatabase.ItemID (_hats [UnityEngine.Random.Range (0, _hats.Count)]);
-			Item item_necklace = itemsDatabase.ItemID (_necklaces [UnityEngine.Random.Range (0, _necklaces.Count)]);
+			Item item_glass = itemsDatabase.ItemID (_glasses [UnityEngine.Random.Range (0, _glasses.Count)]);
 
-			// Only non-null lookups are kept, so a shop pup can have no hat, no necklace, or
+			// Only non-null lookups are kept, so a shop pup can have no hat, no glasses, or
 			// neither.
 			if(item_hat != null)
 			{
 				items.Add (item_hat);
 			}
-			if(item_necklace != null)
+			if(item_glass != null)
 			{
-				items.Add (item_necklace);
+				items.Add (item_glass);
 			}
 		}
 	}
@@ -509,8 +509,8 @@ public class NomDummyClass : MonoBehaviour
 			}
 		}
 
-		PetSpritesClass _pet = pet.GetComponent<PetSpritesClass> ();
-		if(_pet != null)
+		PetSpritesClass pet_sprite_class = pet.GetComponent<PetSpritesClass> ();
+		if(pet_sprite_class != null)
 		{
 			// Holders follow the pet's anchor transforms. Position and scale are reset so
 			// accessories sit exactly on the anchor.
@@ -519,10 +519,10 @@ public class NomDummyClass : MonoBehaviour
 			necklace.SetActive(true);
 			scarfs.SetActive(true);
 
-			hats.transform.parent = _pet.hat.transform;
-			glasses.transform.parent = _pet.glass.transform;
-			necklace.transform.parent = _pet.necklace.transform;
-			scarfs.transform.parent = _pet.glass.transform;
+			hats.transform.parent = pet_sprite_class.hat.transform;
+			glasses.transform.parent = pet_sprite_class.glass.transform;
+			necklace.transform.parent = pet_sprite_class.necklace.transform;
+			scarfs.transform.parent = pet_sprite_class.glass.transform;
 
 			hats.transform.localPosition = new Vector3(0, 0, 0);
 			glasses.transform.localPosition = new Vector3(0, 0, 0);
@@ -553,7 +553,7 @@ public class NomDummyClass : MonoBehaviour
 			SIC_Check(item);
 		}
 
-		if(_pet != null)
+		if(pet_sprite_class != null)
 		HatCrop ();
 
 		// Gathered after the holders are reparented under the pet, so accessory sprites are tinted

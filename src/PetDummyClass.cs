@@ -330,12 +330,12 @@ public class PetDummyClass : MonoBehaviour
             // loop index is the database id, and the saved value only has to be above 0.
             for(var item_id = 0; item_id <= 2000; item_id++) {
                 if(PlayerPrefs.HasKey("itemID_" + item_id)) {
-                    var itemid = PlayerPrefs.GetInt("itemID_" + item_id);
+                    var count = PlayerPrefs.GetInt("itemID_" + item_id);
                     var equipp = PlayerPrefs.GetInt("active_itemID_" + item_id);
                     var new_item = itemsDatabase.ItemID(item_id);
                     // Needs the item in the database, a positive saved value and the active flag
                     // exactly 1. Items are appended, so calling LoadPet twice adds them twice.
-                    if(new_item != null && itemid > 0 && equipp == 1) {
+                    if(new_item != null && count > 0 && equipp == 1) {
                         items.Add(new_item);
                     }
                 }
