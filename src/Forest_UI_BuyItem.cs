@@ -39,16 +39,16 @@ public class Forest_UI_BuyItem : MonoBehaviour {
         }
         icon.GetComponent<UISprite>().spriteName = lot.iconName;
 
-        UITweenCollections itw = icon.GetComponent<UITweenCollections>();
-        if (itw == null) {
+        UITweenCollections tweens = icon.GetComponent<UITweenCollections>();
+        if (tweens == null) {
             Debug.LogError(name + " no have tweencollection");
         } else {
             // With zero duration, PlayReverse snaps pos_1 back at once. The 0.5 s duration is then
             // restored for later plays.
-            itw.pos_1.duration = 0;
-            itw.pos_1.PlayReverse();
-            itw.pos_1.duration = 0.5f;
-            itw.pos_0.PlayForward();
+            tweens.pos_1.duration = 0;
+            tweens.pos_1.PlayReverse();
+            tweens.pos_1.duration = 0.5f;
+            tweens.pos_0.PlayForward();
         }
 
         if (lot.lotSubType != LotSubType.special) {

@@ -62,7 +62,7 @@ public class GUI_Pipka : MonoBehaviour {
 			// Workers and orders are polled once per second rather than every frame.
 			if (_timer >= 1.0f)
 			{
-				bool flag = false;
+				bool show = false;
 				_timer = 0.0f;
 				if (FarmCraftManager.Instance != null)
 				{
@@ -71,11 +71,11 @@ public class GUI_Pipka : MonoBehaviour {
 						// A single finished worker is enough to show the marker.
 						if (FarmCraftManager.Instance.items[i].state == WorkerState.finish)
 						{
-							flag = true;
+							show = true;
 						}
 					}
 				}
-				if (flag)
+				if (show)
 				{
 					alfa.PlayForward();
 				}
@@ -89,13 +89,13 @@ public class GUI_Pipka : MonoBehaviour {
 		{
 			if (_timer >= 1.0f)
 			{
-				bool flag = false;
+				bool show = false;
 				_timer = 0.0f;
 				if ((OrderManager.Instance != null) && (OrderManager.Instance.items.Count > 0))
 				{
-					flag = true;
+					show = true;
 				}
-				if (flag)
+				if (show)
 				{
 					alfa.PlayForward();
 				}

@@ -79,18 +79,18 @@ public class NomDummyClass : MonoBehaviour
 		all_child.AddRange( GetComponentsInChildren<Transform>() );
 		// Filtering works on a copy because removing from a List while iterating it with foreach
 		// throws InvalidOperationException.
-		List<Transform> all_child1 = new List<Transform> ();
-		all_child1.AddRange (all_child);
+		List<Transform> sub_all_child = new List<Transform> ();
+		sub_all_child.AddRange (all_child);
 		foreach (Transform item in all_child) {
 			// Children at local z 0 are left out, so the mirror flip and the z compression below
 			// never touch them.
 			if(item.transform.localPosition.z == 0)
 			{
-				all_child1.Remove(item);
+				sub_all_child.Remove(item);
 			}
 		}
 		all_child.Clear();
-		all_child.AddRange (all_child1);
+		all_child.AddRange (sub_all_child);
 	
 		if(mirror)
 		{
@@ -418,8 +418,8 @@ public class NomDummyClass : MonoBehaviour
 			{
 				// Each matching scene item is instantiated, so two scene items with the same ID
 				// give two copies.
-				foreach (Item _checker in items) {
-					if(_item.itemID == _checker.itemID)
+				foreach (Item pet_item in items) {
+					if(_item.itemID == pet_item.itemID)
 					{
 						if(_item.itemType == ItemType.hat)
 						{

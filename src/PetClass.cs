@@ -813,8 +813,8 @@ public class PetClass : MonoBehaviour
         {
             if (obj.GetComponent<PetEmotionsCollections>() != null)
             {
-                PetEmotions a = obj.GetComponent<PetEmotionsCollections>().type;
-                if (a == emo)
+                PetEmotions type = obj.GetComponent<PetEmotionsCollections>().type;
+                if (type == emo)
                 {
                     obj.SetActive(true);
                 }
@@ -832,56 +832,56 @@ public class PetClass : MonoBehaviour
         {
             if (gv.comics != null)
             {
-                List<ComicsType> a = new List<ComicsType>();
-                ComicsType aa = ComicsType.none;
+                List<ComicsType> wishes = new List<ComicsType>();
+                ComicsType wish = ComicsType.none;
 
                 if (petHunger <= 0.7f)
                 {
                     if (FoodCheck(ItemSubType.meat, bestfood))
                     {
-                        a.Add(ComicsType.emo_eat_meat);
-                        a.Add(ComicsType.emo_eat_meat);
+                        wishes.Add(ComicsType.emo_eat_meat);
+                        wishes.Add(ComicsType.emo_eat_meat);
                     }
                     if (FoodCheck(ItemSubType.fish, bestfood))
                     {
-                        a.Add(ComicsType.emo_eat_fish);
-                        a.Add(ComicsType.emo_eat_fish);
+                        wishes.Add(ComicsType.emo_eat_fish);
+                        wishes.Add(ComicsType.emo_eat_fish);
                     }
                     if (FoodCheck(ItemSubType.fruit, bestfood))
                     {
-                        a.Add(ComicsType.emo_eat_fruit);
-                        a.Add(ComicsType.emo_eat_fruit);
+                        wishes.Add(ComicsType.emo_eat_fruit);
+                        wishes.Add(ComicsType.emo_eat_fruit);
                     }
                     if (FoodCheck(ItemSubType.vegies, bestfood))
                     {
-                        a.Add(ComicsType.emo_eat_vegan);
-                        a.Add(ComicsType.emo_eat_vegan);
+                        wishes.Add(ComicsType.emo_eat_vegan);
+                        wishes.Add(ComicsType.emo_eat_vegan);
                     }
                 }
                 if (petHunger_water <= 0.7f)
                 {
-                    a.Add(ComicsType.emo_eat_water);
+                    wishes.Add(ComicsType.emo_eat_water);
                 }
                 if (petHunger_sweet <= 0.8f)
                 {
-                    a.Add(ComicsType.emo_eat_sweet);
+                    wishes.Add(ComicsType.emo_eat_sweet);
                 }
                 if (petClean_wash <= 0.6f)
                 {
-                    a.Add(ComicsType.emo_wash);
+                    wishes.Add(ComicsType.emo_wash);
                 }
                 if (petClean_popo <= 0.6f)
                 {
-                    a.Add(ComicsType.emo_clean);
+                    wishes.Add(ComicsType.emo_clean);
                 }
 
                 if (petHappy_activegame <= 0.7f)
                 {
-                    a.Add(ComicsType.emo_game);
+                    wishes.Add(ComicsType.emo_game);
                 }
                 if (petHappy_braingame <= 0.7f)
                 {
-                    a.Add(ComicsType.emo_game);
+                    wishes.Add(ComicsType.emo_game);
                 }
 
                 // Duplicate entries weight the random pick. Example: a hungry pet whose bestfood
@@ -889,48 +889,48 @@ public class PetClass : MonoBehaviour
                 // sleep is chosen 5 times in 7.
                 if (sleep_time)
                 {
-                    a.Add(ComicsType.emo_sleep);
-                    a.Add(ComicsType.emo_sleep);
-                    a.Add(ComicsType.emo_sleep);
-                    a.Add(ComicsType.emo_sleep);
-                    a.Add(ComicsType.emo_sleep);
+                    wishes.Add(ComicsType.emo_sleep);
+                    wishes.Add(ComicsType.emo_sleep);
+                    wishes.Add(ComicsType.emo_sleep);
+                    wishes.Add(ComicsType.emo_sleep);
+                    wishes.Add(ComicsType.emo_sleep);
                 }
 
                 // The three none entries mean a content pet often shows no speech bubble, even
                 // though one is still requested.
                 if (emo == PetEmotions.happy100)
                 {
-                    a.Add(ComicsType.emo_sun);
-                    a.Add(ComicsType.none);
-                    a.Add(ComicsType.none);
-                    a.Add(ComicsType.none);
+                    wishes.Add(ComicsType.emo_sun);
+                    wishes.Add(ComicsType.none);
+                    wishes.Add(ComicsType.none);
+                    wishes.Add(ComicsType.none);
                 }
 
                 // Rain without an umbrella replaces every other wish.
                 if (!gv.umbrella && gv.rain)
                 {
-                    a.Clear();
-                    a.Add(ComicsType.emo_rain);
+                    wishes.Clear();
+                    wishes.Add(ComicsType.emo_rain);
                 }
 
 
-                // If nothing was added, aa stays none.
-                if (a.Count > 0)
+                // If nothing was added, wish stays none.
+                if (wishes.Count > 0)
                 {
-                    int i = UnityEngine.Random.Range(0, a.Count);
-                    aa = a[i];
+                    int i = UnityEngine.Random.Range(0, wishes.Count);
+                    wish = wishes[i];
                 }
                 // How long the bubble stays, in seconds: 5 by default, 8 for sun, 15 for rain.
-                float dd = 5.0f;
-                if (aa == ComicsType.emo_rain)
+                float duration = 5.0f;
+                if (wish == ComicsType.emo_rain)
                 {
-                    dd = 15.0f;
+                    duration = 15.0f;
                 }
-                if (aa == ComicsType.emo_sun)
+                if (wish == ComicsType.emo_sun)
                 {
-                    dd = 8.0f;
+                    duration = 8.0f;
                 }
-                gv.comics.ComicsCreateEmo(aa, true, dd);
+                gv.comics.ComicsCreateEmo(wish, true, duration);
             }
         }
     }

@@ -90,11 +90,11 @@ public class PetDummyClass : MonoBehaviour
 
         // Anchors are offset by the negated world position; CreateSprites resets them to zero
         // under the pet when the body has a PetSpritesClass.
-        var pos2 = -1 * mTrans.position;
-        hats.transform.localPosition = pos2;
-        glasses.transform.localPosition = pos2;
-        necklace.transform.localPosition = pos2;
-        scarfs.transform.localPosition = pos2;
+        var _back_loc = -1 * mTrans.position;
+        hats.transform.localPosition = _back_loc;
+        glasses.transform.localPosition = _back_loc;
+        necklace.transform.localPosition = _back_loc;
+        scarfs.transform.localPosition = _back_loc;
 
         //Set TimeOfTheDay
         if(gv != null) {
@@ -219,17 +219,17 @@ public class PetDummyClass : MonoBehaviour
             // The root can still be in all_child if its own local z is non-zero; comparing names
             // keeps it from being squashed.
             if(item.gameObject.name != mTrans.gameObject.name){
-                var new_post = item.transform.localPosition;
+                var new_pos = item.transform.localPosition;
                 
                
                 // Shrinks the layer spacing tenfold after mirroring; a child at z = -2 ends at
                 // -0.2, so mirrored and unmirrored pets keep the same order. Children with z 0
                 // were dropped earlier.
-                new_post.z = 0.1f * new_post.z;
+                new_pos.z = 0.1f * new_pos.z;
 
                 
 
-                item.transform.localPosition = new_post;
+                item.transform.localPosition = new_pos;
             }
 
                         
@@ -767,15 +767,15 @@ public class PetDummyClass : MonoBehaviour
         } else if(generation == GenerationType.fastfeed) {
             if(fastfeed_Game_Manager.Instance != null) {
                 var pet_animal = PlayerPrefs.GetInt("pettype");
-                var ch = false;
+                var is_vegan = false;
                 // If the saved player's type is in vegan_list the opponent comes from
                 // predator_list, otherwise from vegan_list. An empty list makes the index throw.
                 foreach(var pet_type in fastfeed_Game_Manager.Instance.vegan_list) {
                     if(pet_animal == pet_type) {
-                        ch = true;
+                        is_vegan = true;
                     }
                 }
-                if(ch){
+                if(is_vegan){
                     petType = fastfeed_Game_Manager.Instance.predator_list[Random.Range(0, fastfeed_Game_Manager.Instance.predator_list.Count)];
                 }else{
                     petType = fastfeed_Game_Manager.Instance.vegan_list[Random.Range(0, fastfeed_Game_Manager.Instance.vegan_list.Count)];

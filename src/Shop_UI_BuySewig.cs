@@ -29,7 +29,7 @@ public class Shop_UI_BuySewig : MonoBehaviour {
 	public List<ItemPack> items = new List<ItemPack>();
 	//===================================
 	public void Change() {
-		UIGrid up = grid.GetComponent<UIGrid>();
+		UIGrid ui_grid = grid.GetComponent<UIGrid>();
 		_cr = Shop_UI_Manager.Instance.buy_set_col;
 		
 		this.items.Clear();
@@ -146,7 +146,7 @@ public class Shop_UI_BuySewig : MonoBehaviour {
 			default:
 			break;
 			}
-			up.Reposition();
+			ui_grid.Reposition();
 		}
 	}
 	public void ActionButton() {

@@ -107,10 +107,10 @@ public class Shop_UI_Collection : MonoBehaviour {
 			
 			pre.Clear();
 			foreach(Collection.ItemPack item in col.pre) {
-				ItemPack o = new ItemPack();
-					o.item = DataBase.Instance.itemsDatabase.ItemID(item.itemID);
-					o.count = item.count;
-				pre.Add(o);
+				ItemPack pack = new ItemPack();
+					pack.item = DataBase.Instance.itemsDatabase.ItemID(item.itemID);
+					pack.count = item.count;
+				pre.Add(pack);
 			}
 			
 			if (col.rewardType == CollectionRewardType.item) {
