@@ -524,15 +524,15 @@ public class NomDummyClass : MonoBehaviour
 			necklace.transform.parent = pet_sprite_class.necklace.transform;
 			scarfs.transform.parent = pet_sprite_class.glass.transform;
 
-			hats.transform.localPosition = new Vector3(0, 0, 0);
-			glasses.transform.localPosition = new Vector3(0, 0, 0);
-			necklace.transform.localPosition = new Vector3(0, 0, 0);
-			scarfs.transform.localPosition = new Vector3(0, 0, 0);
+			hats.transform.localPosition = Vector3.zero;
+			glasses.transform.localPosition = Vector3.zero;
+			necklace.transform.localPosition = Vector3.zero;
+			scarfs.transform.localPosition = Vector3.zero;
 
-			hats.transform.localScale = new Vector3(1,1,1);
-			glasses.transform.localScale = new Vector3(1,1,1);
-			necklace.transform.localScale = new Vector3(1,1,1);
-			scarfs.transform.localScale = new Vector3(1,1,1);
+			hats.transform.localScale = Vector3.one;
+			glasses.transform.localScale = Vector3.one;
+			necklace.transform.localScale = Vector3.one;
+			scarfs.transform.localScale = Vector3.one;
 
 		}
 		else

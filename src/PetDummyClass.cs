@@ -496,15 +496,15 @@ public class PetDummyClass : MonoBehaviour
             necklace.transform.parent = pet_sprite_class.necklace.transform;
             scarfs.transform.parent = pet_sprite_class.glass.transform;
             
-            hats.transform.localPosition = new Vector3(0f, 0f ,0f);
-            glasses.transform.localPosition = new Vector3(0f, 0f ,0f);
-            necklace.transform.localPosition = new Vector3(0f, 0f ,0f);  
-            scarfs.transform.localPosition = new Vector3(0f, 0f ,0f);
+            hats.transform.localPosition = Vector3.zero;
+            glasses.transform.localPosition = Vector3.zero;
+            necklace.transform.localPosition = Vector3.zero;  
+            scarfs.transform.localPosition = Vector3.zero;
 
-            hats.transform.localScale = new Vector3(1f,1f,1f);
-            glasses.transform.localScale = new Vector3(1f,1f,1f);
-            necklace.transform.localScale = new Vector3(1f,1f,1f);  
-            scarfs.transform.localScale = new Vector3(1f,1f,1f);
+            hats.transform.localScale = Vector3.one;
+            glasses.transform.localScale = Vector3.one;
+            necklace.transform.localScale = Vector3.one;  
+            scarfs.transform.localScale = Vector3.one;
             
             
 
